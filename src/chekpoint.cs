@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class chekpoint : MonoBehaviour {
+
+	public bool isCheck;
+	
+	// Update is called once per frame
+	void Update () 
+	{}
+}
