@@ -45,9 +45,8 @@ public class AISet : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        // This draws 0, 1 or 2 because the upper bound is exclusive. Case 3 can only be reached by
-        // an outside call to Set.
-        Set(Random.Range(0, 3));
+        // The upper bound is exclusive, so this draws 0 to 3: any of the four looks.
+        Set(Random.Range(0, 4));
     }
 
 	/// <summary>

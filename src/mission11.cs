@@ -42,9 +42,8 @@ public class mission11 : MonoBehaviour {
 				timeLeft += 15; 
 				Destroy(myTrigger.gameObject);
 			}
-		// There is no ending check. Crossing the finish after a timeout still starts Finish and
-		// replaces the failure text.
-		if(myTrigger.gameObject.tag == "Finish")
+		// The !ending check stops a finish after a timeout from replacing the failure text.
+		if(myTrigger.gameObject.tag == "Finish" && !ending)
 			{
 				ending = true;
 				StartCoroutine("Finish");

@@ -55,9 +55,9 @@ public class mission6 : MonoBehaviour {
 
     void OnTriggerEnter(Collider myTrigger)
     {
-        // There is no ending check here. Reaching the Cube after a failure still starts Finish and
-        // overwrites the result text.
-        if (myTrigger.gameObject.name == "Cube")
+        // The !ending check stops a late arrival from overriding a failure that has already been
+        // shown.
+        if (myTrigger.gameObject.name == "Cube" && !ending)
         {
             gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
             stopping = true;
