@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Loads the set number saved under carName. Set only turns the chosen object on and never hides
-/// the others.
+/// Shows the set number saved under carName on start. Set only turns the chosen object on and
+/// never hides the others.
 /// </summary>
 public class getSET : MonoBehaviour
 {
@@ -16,6 +16,7 @@ public class getSET : MonoBehaviour
 	private void Start()
 	{
 		setNumber = PlayerPrefs.GetInt(carName);
+		Set(setNumber);
 	}
 
 	public void Set(int set)
