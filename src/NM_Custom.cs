@@ -99,6 +99,8 @@ public class NM_Custom : Photon.PunBehaviour
 
 	public void JoinOrCreate()
 	{
+		// Find match: joining the lobby leads on to JoinRandomRoom, or CreateRoom when none has space.
+		PhotonNetwork.JoinLobby();
 	}
     public override void OnJoinedLobby()
     {
