@@ -63,9 +63,19 @@ namespace UnityEngine
             return values.TryGetValue(key, out value) && value is float f ? f : 0f;
         }
 
-        public static void SetInt(string key, int value) { values[key] = value; Save(); }
+        public static void SetInt(string key, int value) { Set(key, value); }
 
-        public static void SetFloat(string key, float value) { values[key] = value; Save(); }
+        public static void SetFloat(string key, float value) { Set(key, value); }
+
+        /// <summary>The file is written only when a value changes: some scripts set the same key every frame.</summary>
+        static void Set(string key, object value)
+        {
+            object old;
+            if (values.TryGetValue(key, out old) && old.Equals(value))
+                return;
+            values[key] = value;
+            Save();
+        }
 
         public static void DeleteAll() { values.Clear(); Save(); }
     }
