@@ -31,8 +31,9 @@ public class one1 : MonoBehaviour
 
 	private void Update()
 	{
-		// Activating advancedCam inside Finish keeps this from starting the coroutine again.
-		if (player.GetComponent<one1Player>().stopping && !advancedCam.activeSelf)
+		// Activating advancedCam inside Finish keeps this from starting the coroutine again;
+		// ending keeps a failed mission from finishing.
+		if (player.GetComponent<one1Player>().stopping && !advancedCam.activeSelf && !ending)
 		{
 			StartCoroutine("Finish");
 		}

@@ -146,6 +146,10 @@ public class CampaignTests : World
         Engine.Frame();
         Assert.Equal("MISSION FAILED", m.endText.text);
         Assert.True(m.missionUI.activeSelf);
+        Enter(m.player, "Brake Zone 0");
+        Engine.Run(11f);
+        Assert.Equal("MISSION FAILED", m.endText.text);
+        Assert.Equal(0, PlayerPrefs.GetInt("mission1_1"));
     }
 
     [Fact]

@@ -118,8 +118,12 @@ public class MultiplayerTests : World
     public void The_race_starts_with_the_local_players_car_at_its_spawn()
     {
         Engine.Prefab("Mustang");
-        Engine.Prefab("BMW");
-        PhotonNetwork.player.SetCustomProperties(new Hashtable { { "spawn", 1 }, { "car", 1 } });
+        Type[] weapons = { typeof(shotgunWeapon), typeof(RocketWeapon), typeof(plasmaWeapon) };
+        GameObject bmw = Engine.Prefab("BMW");
+        foreach (Type w in weapons) Add(bmw, w);
+        PlayerPrefs.SetInt("Car", 2);
+        PlayerPrefs.SetInt("weapon", 2);
+        PhotonNetwork.player.SetCustomProperties(new Hashtable { { "spawn", 1 } });
         startRace race = Add<startRace>();
         race.cars = new[] { "Mustang", "BMW" };
         race.spawns = new[] { Obj("spawn0").transform, Obj("spawn1").transform };
@@ -128,6 +132,7 @@ public class MultiplayerTests : World
         GameObject car = GameObject.Find("BMW(Clone)");
         Assert.Equal(4f, car.transform.position.x);
         Assert.True(car.GetComponent<PhotonView>().isMine);
+        Assert.Equal(new[] { false, true, false }, weapons.Select(w => ((Behaviour)car.GetComponentInChildren(w)).enabled));
     }
 
     [Theory]
