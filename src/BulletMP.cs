@@ -16,6 +16,8 @@ public class BulletMP : Photon.PunBehaviour {
 		
 		if (timeout <= 0) {
 			Hit();
+			// Disabled so further fixed steps before the destroy do not hit again.
+			enabled = false;
 		}
 		
 		timeout -= Time.deltaTime;
@@ -29,7 +31,12 @@ public class BulletMP : Photon.PunBehaviour {
 
 	[PunRPC]
 	public void WasHit(){
-		Destroy (gameObject);
+		// The owner's network destroy also takes the bullet out of the room's buffer, so players who
+		// join later do not create it.
+		if (local)
+			PhotonNetwork.Destroy (gameObject);
+		else
+			Destroy (gameObject);
 		Instantiate(Resources.Load("Explosion"),transform.position,transform.rotation);
 	}
 }

@@ -69,6 +69,9 @@ public class DamageMP : Photon.MonoBehaviour {
     void OnCollisionEnter(Collision other)
     {
   
+        // Only the owning client's car wears the local armour, so remote copies ignore collisions.
+        if (photonView.owner != PhotonNetwork.player)
+            return;
         if (other.gameObject.tag == "Enemy")
         {
             GlobalVar.ArmorMP -= 7f;

@@ -33,12 +33,6 @@ public class NM_Custom : Photon.PunBehaviour
 
         PhotonNetwork.player.name = UnityEngine.Social.localUser.userName;
 
-        if (!PhotonNetwork.connected)
-        {
-            search_panel[4].SetActive(true);
-            connect_panel.SetActive(true);
-        }
-
         connect = false;
         lampa_1.SetActive(false);
         lampa_2.SetActive(false);
@@ -47,6 +41,14 @@ public class NM_Custom : Photon.PunBehaviour
         for (int i = 0; i < search_panel.Length; i++)
         {
             search_panel[i].SetActive(false);
+        }
+
+        // Shown after the panels are hidden, so the connecting indicator stays up until
+        // OnConnectedToMaster.
+        if (!PhotonNetwork.connected)
+        {
+            search_panel[4].SetActive(true);
+            connect_panel.SetActive(true);
         }
         // Only clients using the same version string "0.1" are matched together.
         PhotonNetwork.ConnectUsingSettings("0.1");

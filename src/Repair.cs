@@ -74,6 +74,12 @@ using UnityEngine.Advertisements;
             }
         }
 
+        private void OnDestroy()
+        {
+            // Each visit creates a new native interstitial, so it is released when the screen closes.
+            interstitial.Destroy();
+        }
+
         private void RequestInterstitial()
         {
             string adUnitId = "YOUR_AD_UNIT_ID";

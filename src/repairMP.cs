@@ -66,6 +66,12 @@ public class repairMP : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		// Each visit creates a new native interstitial, so it is released when the screen closes.
+		interstitial.Destroy();
+	}
+
 	private void RequestInterstitial()
 	{
 		string unitId = "YOUR_AD_UNIT_ID";

@@ -176,6 +176,7 @@ public class MultiplayerTests : World
         Assert.False(mine.activeInHierarchy);
         Assert.True(theirs.activeInHierarchy);
         Assert.Equal(new[] { "WasHit" }, view.sentToOthers);
+        Assert.Equal(new[] { theirs }, PhotonNetwork.buffered);
         Assert.NotNull(GameObject.Find("Explosion(Clone)"));
     }
 
@@ -205,6 +206,7 @@ public class MultiplayerTests : World
         Assert.False(bullet.activeInHierarchy || rocket.activeInHierarchy);
         Assert.Equal(10000f, car.GetComponent<Rigidbody>().velocity.y);
 
+        Engine.Collide(copy, Obj("wall", "Wall"));
         Engine.Collide(car, Obj("enemy", "Enemy"));
         Engine.Collide(car, Obj("other car", "Player"));
         Assert.Equal(2f, GlobalVar.ArmorMP);

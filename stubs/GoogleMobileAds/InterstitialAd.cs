@@ -24,6 +24,9 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() { return loaded; }
 
+        /// <summary>Releases the ad; it can no longer be shown.</summary>
+        public void Destroy() { loaded = false; }
+
         public void Show()
         {
             if (!loaded)

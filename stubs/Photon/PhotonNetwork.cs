@@ -132,6 +132,9 @@ public static class PhotonNetwork
     static readonly List<Room> rooms = new List<Room>();
     static string version;
 
+    /// <summary>The network-instantiated objects that the server replays to players who join later.</summary>
+    public static readonly List<GameObject> buffered = new List<GameObject>();
+
     public static bool autoJoinLobby = true;
     public static PhotonPlayer player { get; private set; } = new PhotonPlayer("");
     public static bool connected { get; private set; }
@@ -145,6 +148,7 @@ public static class PhotonNetwork
     internal static void Reset()
     {
         rooms.Clear();
+        buffered.Clear();
         version = null;
         autoJoinLobby = true;
         player = new PhotonPlayer("");
@@ -270,10 +274,24 @@ public static class PhotonNetwork
     /// <summary>A copy of the registered prefab owned by the given player.</summary>
     public static GameObject InstantiateFor(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation)
     {
-        return Engine.Instantiate(Engine.Load(prefabName), position, rotation, copy =>
+        GameObject created = Engine.Instantiate(Engine.Load(prefabName), position, rotation, copy =>
         {
             PhotonView view = copy.GetComponent<PhotonView>() ?? copy.AddComponent<PhotonView>();
             view.owner = owner;
         });
+        buffered.Add(created);
+        return created;
+    }
+
+    /// <summary>Only the owner or the master may: the object leaves the buffer and is destroyed.</summary>
+    public static void Destroy(GameObject targetGo)
+    {
+        if (!targetGo.GetComponent<PhotonView>().isMine && !isMasterClient)
+        {
+            Debug.LogError("Failed to network-destroy " + targetGo.name + ": not the owner or the master");
+            return;
+        }
+        buffered.Remove(targetGo);
+        UnityEngine.Object.Destroy(targetGo);
     }
 }
