@@ -53,7 +53,7 @@ public class one1 : MonoBehaviour
 
 	/// <summary>
 	/// Waits 1 s, starts the camera animation, releases the enemies 5 s later and shows the result
-	/// 4 s after that, about 10 s in all.
+	/// 4 s after that, about 10 s in all, unless the mission failed meanwhile.
 	/// </summary>
 	private IEnumerator Finish()
 	{
@@ -65,6 +65,10 @@ public class one1 : MonoBehaviour
 		enemy1.GetComponent<RCC_CarControllerV3>().canControl = true;
 		enemy2.GetComponent<RCC_CarControllerV3>().canControl = true;
 		yield return new WaitForSeconds(4f);
+		if (ending)
+		{
+			yield break;
+		}
 		missionUI.SetActive(true);
 		endText.text = "MISSION COMPLETED";
 		PlayerPrefs.SetFloat("armor", GlobalVar.Armor);

@@ -139,14 +139,19 @@ public class CampaignTests : World
         Assert.Equal(new[] { 80f, 50f }, new[] { PlayerPrefs.GetFloat("armor"), PlayerPrefs.GetFloat("nitro") });
     }
 
-    [Fact]
-    public void Mission1_1_fails_at_zero_armor()
+    [Theory, InlineData(0f), InlineData(80f)]
+    public void Mission1_1_fails_at_zero_armor_before_or_during_the_cutscene(float armor)
     {
+        GlobalVar.Armor = armor;
         one1 m = One1();
+        Engine.Frame();
+        Enter(m.player, "Brake Zone 0");
+        Engine.Run(2f);
+        Assert.Equal(armor > 0f, m.advancedCam.activeSelf);
+        GlobalVar.Armor = 0f;
         Engine.Frame();
         Assert.Equal("MISSION FAILED", m.endText.text);
         Assert.True(m.missionUI.activeSelf);
-        Enter(m.player, "Brake Zone 0");
         Engine.Run(11f);
         Assert.Equal("MISSION FAILED", m.endText.text);
         Assert.Equal(0, PlayerPrefs.GetInt("mission1_1"));
