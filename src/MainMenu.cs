@@ -10,7 +10,6 @@ using SmartLocalization;
 /// </summary>
 public class MainMenu : MonoBehaviour
 {
-    private static System.Action<bool> om;
     public Animation MM_anim;
 
     public Text campaignT;

@@ -22,9 +22,9 @@ public class enemyHP : MonoBehaviour
 		HPbar.transform.LookAt(Camera.main.transform);
 		// Control is removed once when armor reaches zero, and destroyEnemy prevents a repeat.
 		// Nothing clamps armor, so it can go below zero.
-		if (enemyArmor <= 0f && base.gameObject.GetComponent<RCC_CarControllerV3>().canControl && !destroyEnemy)
+		if (enemyArmor <= 0f && gameObject.GetComponent<RCC_CarControllerV3>().canControl && !destroyEnemy)
 		{
-			base.gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
+			gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
 			destroyEnemy = true;
 		}
 	}

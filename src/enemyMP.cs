@@ -16,9 +16,9 @@ public class enemyMP : MonoBehaviour
 
 	private void Update()
 	{
-		if (enemyArmor <= 0f && base.gameObject.GetComponent<RCC_CarControllerV3>().canControl && !destroyEnemy)
+		if (enemyArmor <= 0f && gameObject.GetComponent<RCC_CarControllerV3>().canControl && !destroyEnemy)
 		{
-			base.gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
+			gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
 			destroyEnemy = true;
 		}
 	}

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// Plays the impact clip when clicked and only logs the other pointer events.
 /// </summary>
-public class event_catcher : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler
+public class event_catcher : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler
 {
 	public AudioClip impact;
 
@@ -20,31 +20,31 @@ public class event_catcher : MonoBehaviour, IPointerDownHandler, IEventSystemHan
 	{
 	}
 
-	public void OnPointerEnter(PointerEventData evd)
+	public void OnPointerEnter(PointerEventData eventData)
 	{
-		UnityEngine.Debug.Log("OnPointerEnter");
+		Debug.Log("OnPointerEnter");
 	}
 
-	public void OnPointerExit(PointerEventData evd)
+	public void OnPointerExit(PointerEventData eventData)
 	{
-		UnityEngine.Debug.Log("OnPointerExit");
+		Debug.Log("OnPointerExit");
 	}
 
-	public void OnPointerClick(PointerEventData evd)
+	public void OnPointerClick(PointerEventData eventData)
 	{
 		audio.PlayOneShot(impact, 1f);
 	}
 
-	public void OnPointerDown(PointerEventData evd)
+	public void OnPointerDown(PointerEventData eventData)
 	{
 	}
 
-	public void OnPointerUp(PointerEventData evd)
+	public void OnPointerUp(PointerEventData eventData)
 	{
-		UnityEngine.Debug.Log("OnPointerUp");
+		Debug.Log("OnPointerUp");
 	}
 
-	public void OnSelect(BaseEventData evd)
+	public void OnSelect(BaseEventData eventData)
 	{
 	}
 }

@@ -33,7 +33,7 @@ public class item : MonoBehaviour
 		entry.eventID = EventTriggerType.PointerClick;
 		entry.callback.AddListener(delegate(BaseEventData data)
 		{
-			this.OnPointerClick((PointerEventData)data);
+			OnPointerClick((PointerEventData)data);
 		});
 		eventTrigger.triggers.Add(entry);
 		buyButton = buyUI.GetComponent<Button>();
@@ -41,7 +41,7 @@ public class item : MonoBehaviour
 		{
 			buyUI.SetActive(false);
 		}
-		coins = (buyUI.GetComponentInChildren(typeof(Text)) as Text);
+		coins = buyUI.GetComponentInChildren(typeof(Text)) as Text;
 	}
 
 	private void Update()

@@ -23,7 +23,7 @@ public class itemCar : MonoBehaviour
 		entry.eventID = EventTriggerType.PointerClick;
 		entry.callback.AddListener(delegate(BaseEventData data)
 		{
-			this.OnPointerClick((PointerEventData)data);
+			OnPointerClick((PointerEventData)data);
 		});
 		eventTrigger.triggers.Add(entry);
 		buyButton = buyUI.GetComponent<Button>();
@@ -31,7 +31,7 @@ public class itemCar : MonoBehaviour
 		{
 			buyUI.SetActive(false);
 		}
-		coins = (buyUI.GetComponentInChildren(typeof(Text)) as Text);
+		coins = buyUI.GetComponentInChildren(typeof(Text)) as Text;
 	}
 
 	private void Update()

@@ -23,11 +23,11 @@ public class mission : MonoBehaviour
 		// prevMission must carry a mission component, or this fails every frame.
 		if (prevMission.GetComponent<mission>().completed)
 		{
-			base.gameObject.SetActive(true);
+			gameObject.SetActive(true);
 		}
 		else if (!prevMission.GetComponent<mission>().completed)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class one1Player : MonoBehaviour
 		{
 			// Brake is written every physics step while stopping, holding the car after its
 			// control is removed.
-			base.gameObject.GetComponent<RCC_CarControllerV3>().brakeInput = brakeInput;
+			gameObject.GetComponent<RCC_CarControllerV3>().brakeInput = brakeInput;
 		}
 	}
 
@@ -23,7 +23,7 @@ public class one1Player : MonoBehaviour
 		// The zone is matched by object name, so renaming it stops the car from braking.
 		if (myTrigger.gameObject.name == "Brake Zone 0")
 		{
-			base.gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
+			gameObject.GetComponent<RCC_CarControllerV3>().canControl = false;
 			stopping = true;
 		}
 	}

@@ -28,13 +28,13 @@ public class repairMP : MonoBehaviour
 		{
 			interstitial.Show();
 			PlayerPrefs.SetInt("showAds", 0);
-			UnityEngine.Debug.Log("YES");
+			Debug.Log("YES");
 		}
 	}
 
 	public void ShowRewardedAd()
 	{
-		UnityEngine.Debug.Log("ок");
+		Debug.Log("ок");
 		// If no rewarded video is ready, the tap does nothing.
 		if (Advertisement.IsReady("rewardedVideo"))
 		{
@@ -50,7 +50,7 @@ public class repairMP : MonoBehaviour
 		{
 		// Only a finished video refills; skipped or failed ones give nothing.
 		case ShowResult.Finished:
-			UnityEngine.Debug.Log("The ad was successfully shown.");
+			Debug.Log("The ad was successfully shown.");
 			PlayerPrefs.SetFloat("armorMP", 100f);
 			PlayerPrefs.SetFloat("nitro", 100f);
 			// Sliders are read back from storage so the display matches the saved values.
@@ -58,10 +58,10 @@ public class repairMP : MonoBehaviour
 			nitroMP.value = PlayerPrefs.GetFloat("nitro");
 			break;
 		case ShowResult.Skipped:
-			UnityEngine.Debug.Log("The ad was skipped before reaching the end.");
+			Debug.Log("The ad was skipped before reaching the end.");
 			break;
 		case ShowResult.Failed:
-			UnityEngine.Debug.LogError("The ad failed to be shown.");
+			Debug.LogError("The ad failed to be shown.");
 			break;
 		}
 	}
