@@ -54,7 +54,7 @@ public class car_garage : MonoBehaviour
 	{
 		nick.text = Social.localUser.userName;
 		firstRun = PlayerPrefs.GetInt("firstRunMP");
-		UnityEngine.Debug.Log(firstRun);
+		Debug.Log(firstRun);
 		if (firstRun == 0)
 		{
 			PlayerPrefs.SetInt("setBMW", 1);
@@ -147,7 +147,7 @@ public class car_garage : MonoBehaviour
 	private void Update()
 	{
 		money.text = GlobalVar.MoneyMP.ToString();
-		base.transform.Rotate(Vector3.up * 10f * Time.deltaTime);
+		transform.Rotate(Vector3.up * 10f * Time.deltaTime);
 		if (!custom)
 		{
 			switch (currentCar)
@@ -287,56 +287,44 @@ public class car_garage : MonoBehaviour
 		{
 		case 0:
 		{
-			GameObject[] array = shotgun;
-			for (int i = 0; i < array.Length; i++)
+			foreach (GameObject weapon in shotgun)
 			{
-				GameObject gameObject = array[i];
-				gameObject.SetActive(false);
+				weapon.SetActive(false);
 			}
-			GameObject[] array2 = rocket;
-			for (int j = 0; j < array2.Length; j++)
+			foreach (GameObject weapon in rocket)
 			{
-				GameObject gameObject2 = array2[j];
-				gameObject2.SetActive(false);
+				weapon.SetActive(false);
 			}
-			GameObject[] array3 = plasma;
-			for (int k = 0; k < array3.Length; k++)
+			foreach (GameObject weapon in plasma)
 			{
-				GameObject gameObject3 = array3[k];
-				gameObject3.SetActive(false);
+				weapon.SetActive(false);
 			}
 			PlayerPrefs.SetInt("weapon", 0);
 			break;
 		}
 		case 1:
 		{
-			GameObject[] array4 = shotgun;
-			for (int l = 0; l < array4.Length; l++)
+			foreach (GameObject weapon in shotgun)
 			{
-				GameObject gameObject4 = array4[l];
-				gameObject4.SetActive(true);
+				weapon.SetActive(true);
 			}
 			PlayerPrefs.SetInt("weapon", 1);
 			break;
 		}
 		case 2:
 		{
-			GameObject[] array5 = rocket;
-			for (int m = 0; m < array5.Length; m++)
+			foreach (GameObject weapon in rocket)
 			{
-				GameObject gameObject5 = array5[m];
-				gameObject5.SetActive(true);
+				weapon.SetActive(true);
 			}
 			PlayerPrefs.SetInt("weapon", 2);
 			break;
 		}
 		case 3:
 		{
-			GameObject[] array6 = plasma;
-			for (int n = 0; n < array6.Length; n++)
+			foreach (GameObject weapon in plasma)
 			{
-				GameObject gameObject6 = array6[n];
-				gameObject6.SetActive(true);
+				weapon.SetActive(true);
 			}
 			PlayerPrefs.SetInt("weapon", 3);
 			break;
@@ -346,23 +334,17 @@ public class car_garage : MonoBehaviour
 
 	private void ResetWeapon()
 	{
-		GameObject[] array = plasma;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject weapon in plasma)
 		{
-			GameObject gameObject = array[i];
-			gameObject.SetActive(false);
+			weapon.SetActive(false);
 		}
-		GameObject[] array2 = rocket;
-		for (int j = 0; j < array2.Length; j++)
+		foreach (GameObject weapon in rocket)
 		{
-			GameObject gameObject2 = array2[j];
-			gameObject2.SetActive(false);
+			weapon.SetActive(false);
 		}
-		GameObject[] array3 = shotgun;
-		for (int k = 0; k < array3.Length; k++)
+		foreach (GameObject weapon in shotgun)
 		{
-			GameObject gameObject3 = array3[k];
-			gameObject3.SetActive(false);
+			weapon.SetActive(false);
 		}
 	}
 
